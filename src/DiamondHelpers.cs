@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class DiamondHelpers : MonoBehaviour
+{
+	public float rotateSpeed;
+
+	public virtual void Start()
+	{
+	}
+
+	/// <summary>
+	/// Spins around z at rotateSpeed degrees per second.
+	/// </summary>
+	public virtual void Update()
+	{
+		this.transform.Rotate((float)0, (float)0, this.rotateSpeed * Time.smoothDeltaTime);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

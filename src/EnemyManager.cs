@@ -1,0 +1,78 @@
+using UnityScript.Lang;
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class EnemyManager : MonoBehaviour
+{
+    public GameObject[] enemiesArea1;
+
+    public float maxTimeCall;
+
+    public float minTimeCall;
+
+    public float maxTimeDecay;
+
+    public Array EnemiesArea;
+
+    private float timer;
+
+    private float spawnIn;
+
+    public virtual void Awake()
+    {
+        // The pool starts empty; enemies join it from EnemyManagerObject.OnDisable, which fires
+        // when Awake disables them.
+        EnemiesArea = new Array();
+        foreach (var enemy in enemiesArea1)
+        {
+            enemy.SetActiveRecursively(false);
+        }
+        spawnIn = RandomTime();
+    }
+
+    public virtual void Update()
+    {
+        timer += Time.smoothDeltaTime;
+        if (timer < spawnIn)
+            return;
+        spawnIn = RandomTime();
+        print(RuntimeServices.op_Addition("spawning Enemy, next enemy will be spawn in ", (object)spawnIn));
+        timer = 0;
+        SpawnEnemy();
+        // maxTimeCall decays by maxTimeDecay until it is no longer above minTimeCall, and may
+        // undershoot it by up to one step.
+        if (maxTimeCall <= minTimeCall)
+            return;
+        maxTimeCall -= maxTimeDecay;
+    }
+
+    public virtual float RandomTime()
+    {
+        float newTime;
+        newTime = default(float);
+        newTime = UnityEngine.Random.Range(minTimeCall, maxTimeCall);
+        return newTime;
+    }
+
+    public virtual void ReturnToArray(GameObject enemy) =>
+        EnemiesArea.Push(enemy);
+
+    public virtual void SpawnEnemy()
+    {
+        // If every enemy is already active, this spawn is skipped and the timer still restarts.
+        if (EnemiesArea.length <= 0)
+            return;
+        GameObject enemyObj = null;
+        object shifted = EnemiesArea.Shift();
+        if (!(shifted is GameObject))
+            shifted = RuntimeServices.Coerce(shifted, typeof(GameObject));
+        enemyObj = (GameObject)shifted;
+        enemyObj.SetActiveRecursively(true);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ScoreCameraScroll : MonoBehaviour
+{
+	public Vector3 screenStartPosition;
+	public Vector3 screenCurrentPosition;
+	public Vector3 startPosition;
+	public float movementScale;
+	public Vector3 offset;
+	public bool canClick;
+	public bool sendClick;
+	public bool firstClick;
+
+	public ScoreCameraScroll()
+	{
+		this.movementScale = 150f;
+		this.canClick = true;
+		this.sendClick = true;
+	}
+
+	public virtual void OnGUI()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// While Fire1 is held the first frame records the anchor and later frames drag the camera
+		// vertically.
+		if (Input.GetAxisRaw("Fire1") != 0)
+		{
+			if (!this.firstClick)
+			{
+				this.screenStartPosition = Input.mousePosition;
+				this.startPosition = this.transform.position;
+				this.firstClick = true;
+			}
+			else
+			{
+				this.screenCurrentPosition = Input.mousePosition;
+				// The drag is divided by 150 pixels per world unit, so a 300-pixel drag moves 2
+				// units; movementScale is not read here.
+				this.offset.y = (this.screenStartPosition.y - this.screenCurrentPosition.y) / 150f;
+				float newY = this.startPosition.y + this.offset.y;
+				Vector3 position = this.transform.position;
+				position.y = newY;
+				this.transform.position = position;
+			}
+			// Drags beyond 0.2 units cancel the tap, so a scroll is not sent as a click.
+			if (this.offset.x > 0.2f || this.offset.y > 0.2f || this.offset.x < -0.2f || this.offset.y < -0.2f)
+			{
+				this.sendClick = false;
+			}
+			else
+			{
+				this.sendClick = true;
+			}
+		}
+		else
+		{
+			this.firstClick = false;
+			this.canClick = true;
+			// On release a short tap raycasts the last pointer position and broadcasts OnMouseUp
+			// to what it hits.
+			if (this.sendClick)
+			{
+				RaycastHit raycastHit = default(RaycastHit);
+				Ray ray = Camera.main.ScreenPointToRay(this.screenCurrentPosition);
+				if (Physics.Raycast(ray, out raycastHit))
+				{
+					raycastHit.collider.BroadcastMessage("OnMouseUp");
+				}
+				this.sendClick = false;
+			}
+		}
+		// Limits scrolling to between 0.7 and about -7.7.
+		if (this.transform.position.y >= 0.7f)
+		{
+			float topY = 0.7f;
+			Vector3 position2 = this.transform.position;
+			position2.y = topY;
+			this.transform.position = position2;
+		}
+		if (this.transform.position.y <= -7.6f)
+		{
+			float bottomY = -7.7f;
+			Vector3 position3 = this.transform.position;
+			position3.y = bottomY;
+			this.transform.position = position3;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SimpleSpriteAnimator : MonoBehaviour
+{
+	public float animationSpeed;
+	public Material materialToAnimate;
+	private float uvSize;
+
+	/// <summary>
+	/// Works on the shared material, so every renderer using it animates together.
+	/// </summary>
+	public virtual void Start()
+	{
+		this.materialToAnimate = this.renderer.sharedMaterial;
+		Vector2 mainTextureOffset = this.materialToAnimate.mainTextureOffset;
+		mainTextureOffset.x = 0f;
+		this.materialToAnimate.mainTextureOffset = mainTextureOffset;
+		// Steps the offset every animationSpeed seconds rather than every frame.
+		this.InvokeRepeating("UpdateSharedMaterial", 0.0f, this.animationSpeed);
+		// Each step moves the offset by one sixteenth of the texture width, so sixteen steps make
+		// one full cycle.
+		this.uvSize = 0.0625f;
+	}
+
+	public virtual void UpdateSharedMaterial()
+	{
+		float newX = this.materialToAnimate.mainTextureOffset.x + this.uvSize;
+		Vector2 mainTextureOffset = this.materialToAnimate.mainTextureOffset;
+		mainTextureOffset.x = newX;
+		this.materialToAnimate.mainTextureOffset = mainTextureOffset;
+		// Wraps only once the offset passes 1, so 1.0 itself stays; with steps of 0.0625 the
+		// seventeenth step gives 1.0625, which wraps back to 0.0625.
+		if (this.materialToAnimate.mainTextureOffset.x > 1.0f)
+		{
+			float wrappedX = this.materialToAnimate.mainTextureOffset.x - 1.0f;
+			Vector2 mainTextureOffset2 = this.materialToAnimate.mainTextureOffset;
+			mainTextureOffset2.x = wrappedX;
+			this.materialToAnimate.mainTextureOffset = mainTextureOffset2;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
