@@ -31,8 +31,6 @@ public class PlayerData
 		// Each stored value falls back to the field's current value when its key is absent.
 		this.name = PlayerPrefs.GetString(index.ToString() + "-name", this.name);
 		this.distance = PlayerPrefs.GetFloat(index.ToString() + "-distance", this.distance);
-		// Negates the loaded distance, so a value saved as 120 comes back as -120.
-		this.distance *= -1;
 		this.coins = PlayerPrefs.GetInt(index.ToString() + "-coins", this.coins);
 		this.totalRecord = PlayerPrefs.GetFloat(index.ToString() + "-totalRecord", this.totalRecord);
 	}
