@@ -99,10 +99,10 @@ public static partial class Scenes
 		combo.comboSprites = Add<tk2dAnimatedSprite>("ComboSprite", combo.comboGameObject.transform);
 		combo.fadeParticles = Particles("FadeParticles", combo.transform);
 		combo.comboLifeTime = 1;
-		combo.combos = new ComboData[4];
-		string[] comboNames = { "", "Good", "Great", "Awesome" };
-		for (int i = 0; i < 4; i++)
-			combo.combos[i] = new ComboData { coinsForCombo = i * 5, comboName = comboNames[i], comboMultilpy = i + 1 };
+		string[] comboNames = { "", "", "Good", "Great", "Awesome" };
+		combo.combos = new ComboData[comboNames.Length];
+		for (int i = 0; i < comboNames.Length; i++)
+			combo.combos[i] = new ComboData { coinsForCombo = i * 5, comboName = comboNames[i], comboMultilpy = i };
 
 		PlayerRecord records = Add<PlayerRecord>("PlayerRecord", null);
 		records.maxRecords = 18;
@@ -184,9 +184,5 @@ public static partial class Scenes
 		screen.fbSpriteButton = submit.shareButtons.transform.FindChild("Facebook").gameObject.AddComponent<tk2dSprite>();
 		screen.twSpriteButton = submit.shareButtons.transform.FindChild("Twitter").gameObject.AddComponent<tk2dSprite>();
 		return root;
-	}
-
-	static void Level(GameManager manager, PlayerMovement move)
-	{
 	}
 }

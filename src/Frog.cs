@@ -140,8 +140,7 @@ public class Frog : MonoBehaviour
         hasShoot = false;
         tounge.position = startPoint.position;
         isFirstRun = true;
-        // timer is not reset here, so a reused frog starts its next shot from wherever the last
-        // one left it.
+        timer = -1;
         UpdateToungeMesh();
     }
 

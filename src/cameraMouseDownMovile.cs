@@ -37,7 +37,7 @@ public class cameraMouseDownMovile : MonoBehaviour
 				this.queuedTouch = true;
 			}
 		}
-		else if (this.queuedTouch)
+		else if (this.queuedTouch && !Input.GetMouseButton(0))
 		{
 			this.ray = this.camera.ScreenPointToRay(this.savedPosition);
 			if (Physics.Raycast(this.ray, out this.hit))

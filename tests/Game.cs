@@ -11,6 +11,7 @@ public static class Game
 	public static void Start(string scene)
 	{
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "test-" + Guid.NewGuid() + ".prefs");
+		UnityEngine.Random.generator = new System.Random(1);
 		Input.Up();
 		Time.timeScale = 1;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -27,10 +28,12 @@ public static class Game
 
 	public static void Tap(float x, float y) { Do("down " + x + " " + y, "frames 10", "up", "frames 2"); }
 
-	// GameScene up to the start of the run.
-	public static PlayerMovement Run()
+	// GameScene up to the start of the run; without the level's pieces and enemies unless asked.
+	public static PlayerMovement Run(bool level = false)
 	{
 		Start("GameScene");
+		Find<EnemyManager>("EnemyManager").enabled = level;
+		GameObject.Find("SpawnFirstPiece").SetActive(level);
 		Tap(400, 300);
 		Do("frames 250");
 		Tap(400, 300);

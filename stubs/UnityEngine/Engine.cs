@@ -133,7 +133,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Print("Error in " + c.GetType().Name + "." + name + ": " + e.InnerException);
+				Print("Error in " + c.GetType().Name + "." + name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 			}
 			if (result is IEnumerator)
 				StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
@@ -156,7 +156,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Print("Error in coroutine of " + r.owner.GetType().Name + ": " + e);
+				Print("Error in coroutine of " + r.owner.GetType().Name + ": " + e.GetType().Name + ": " + e.Message);
 			}
 			if (!more)
 			{

@@ -84,7 +84,7 @@ namespace UnityEngine
 				step[axis] = motion[axis];
 				Box(out min, out max);
 				float move = motion[axis];
-				foreach (Collider c in Physics.All().Where(c => c != this && c.Solid()))
+				foreach (Collider c in Physics.All().Where(c => c.Solid() && Physics.Body(c) != this))
 				{
 					Vector3 cmin, cmax;
 					c.Box(out cmin, out cmax);
@@ -125,7 +125,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static CharacterController Body(Collider c)
+		internal static CharacterController Body(Collider c)
 		{
 			for (Transform t = c.transform; t != null; t = t.parent)
 				if (t.GetComponent<CharacterController>())

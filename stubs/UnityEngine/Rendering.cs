@@ -66,7 +66,7 @@ namespace UnityEngine
 				foreach (Renderer r in go.components.OfType<Renderer>().ToList())
 				{
 					Vector3 min, max;
-					Collider.Bound(r.transform, Vector3.zero, r.size, out min, out max);
+					Collider.Bound(r.transform, r.center, r.size, out min, out max);
 					bool seen = go.live && r.enabled && cameras.Any(c => c.Sees(min, max));
 					if (seen == r.isVisible)
 						continue;
@@ -97,8 +97,9 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isVisible;
 		public Material sharedMaterial = new Material("Default");
-		// The size of the renderer's bounds, about its object's position.
+		// The renderer's bounds: their size, and their center from its object's position.
 		public Vector3 size = Vector3.one;
+		public Vector3 center;
 		Material own;
 
 		public Material material
