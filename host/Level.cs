@@ -55,7 +55,7 @@ public static partial class Scenes
 		Obj("Item", pickups, -12, 3, 0).AddComponent<ItemSpawner>().itemToSpawn = items[1 + kind % 2];
 		if (kind == 1)
 		{
-			GameObject crate = Obj("Crate", piece.transform, -16, 1, 0);
+			GameObject crate = Obj("Crate", piece.transform, -18, 1, 0);
 			crate.tag = "Destructible";
 			Box(crate, 1, 2, false);
 			crate.AddComponent<Desctructible>().spawnObject = items[3];
@@ -122,7 +122,7 @@ public static partial class Scenes
 		GameObject[] items = { Pickup("Coin", PickUpType.Coin, 1), Pickup("Fruit", PickUpType.Fruit, 0), Pickup("Diamond", PickUpType.Diamond, 10), Obj("Debris", null) };
 		items[2].AddComponent<DiamondHelpers>().rotateSpeed = 90;
 		Engine.Prefab(items[3]);
-		Box(Obj("Destroyer", move.phoenixGameObject.transform, -1, 0.5f, 0), 0.5f, 1, false).gameObject.AddComponent<Destroyer>();
+		Box(Obj("Destroyer", move.phoenixGameObject.transform, 0, 0.5f, 1), 0.6f, 0.6f, false).gameObject.AddComponent<Destroyer>();
 
 		GameObject[] pool = new GameObject[4];
 		for (int i = 0; i < 4; i++)

@@ -298,7 +298,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject copy = new GameObject(source.name) { tag = source.tag, active = source.active };
+			GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name) { tag = source.tag, active = source.active };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			copy.transform.parent = parent;

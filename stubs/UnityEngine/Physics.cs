@@ -134,7 +134,8 @@ namespace UnityEngine
 		}
 
 		// Sends OnTriggerEnter, OnTriggerExit and OnCollisionEnter for pairs in which one side
-		// moves as the character controller's body, as only bodies meet in Unity.
+		// moves with a character controller, as only bodies meet in Unity: a trigger meets the
+		// controller itself, a solid collider also the colliders it carries.
 		internal static void Step()
 		{
 			List<Collider> all = All().ToList();
@@ -143,6 +144,8 @@ namespace UnityEngine
 				foreach (Collider b in all)
 				{
 					if (Body(b) == Body(a) || (Body(b) != null && b.GetHashCode() < a.GetHashCode()))
+						continue;
+					if ((a.isTrigger || b.isTrigger) && !(a is CharacterController || b is CharacterController))
 						continue;
 					Vector3 amin, amax, bmin, bmax;
 					a.Box(out amin, out amax);
