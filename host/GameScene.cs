@@ -104,6 +104,8 @@ public static partial class Scenes
 		for (int i = 0; i < comboNames.Length; i++)
 			combo.combos[i] = new ComboData { coinsForCombo = i * 5, comboName = comboNames[i], comboMultilpy = i };
 
+		// The manager loads the records before the place sprite is first drawn.
+		GameManager manager = Add<GameManager>("GameManager", null);
 		PlayerRecord records = Add<PlayerRecord>("PlayerRecord", null);
 		records.maxRecords = 18;
 		records.placeSprite = Add<tk2dAnimatedSprite>("Place", face.transform);
@@ -118,7 +120,6 @@ public static partial class Scenes
 		flagData.sleepBird = Obj("SleepBird", flag.transform);
 		records.flagObject = flagData;
 
-		GameManager manager = Add<GameManager>("GameManager", null);
 		manager.gameObject.AddComponent<AudioSource>();
 		manager.coinText = Text("CoinText", face.transform, "x 0");
 		manager.guiScreen = face;

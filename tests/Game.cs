@@ -32,6 +32,11 @@ public static class Game
 	public static PlayerMovement Run(bool level = false)
 	{
 		Start("GameScene");
+		return Begin(level);
+	}
+
+	public static PlayerMovement Begin(bool level)
+	{
 		Find<EnemyManager>("EnemyManager").enabled = level;
 		GameObject.Find("SpawnFirstPiece").SetActive(level);
 		Tap(400, 300);

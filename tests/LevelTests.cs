@@ -203,4 +203,48 @@ public class LevelTests
 		Game.Do("frames 30");
 		Assert.Null(crates.transform.FindChild("Crate"));
 	}
+
+	[Fact]
+	public void EarlierRecordsStandAsFlagsAndPassingOneMovesThePlaceUp()
+	{
+		Game.Start("GameScene");
+		PlayerRecord records = Game.Find<PlayerRecord>("PlayerRecord");
+		records.SetRecord("far", -90, 0, 90);
+		records.SetRecord("near", -20, 0, 20);
+		Engine.Load("GameScene");
+		FlagData flag = Game.Find<FlagData>("Flag(Clone)");
+		Assert.Equal("far", flag.flagName);
+		Assert.Equal(-90, flag.transform.position.x);
+		Assert.True(Game.Shown("Place: frame 2"));
+		Game.Begin(false);
+		Game.Do("frames 200");
+		Assert.True(Game.Shown("Message: New Distance Record!!"));
+		Assert.True(Game.Shown("Place: frame 1"));
+		Assert.False(Game.Shown("Place: frame 0"));
+		Assert.False(flag.awakeBird.activeSelf);
+		Game.Do("frames 600");
+		Assert.True(Game.Shown("Place: frame 0"));
+		Assert.True(flag.awakeBird.activeSelf);
+	}
+
+	[Fact]
+	public void TheBackdropScrollsAndAnimatesWithTheCamera()
+	{
+		PlayerMovement player = Game.Run(true);
+		Game.Find<EnemyManager>("EnemyManager").enabled = false;
+		Game.Do("down 700 50", "frames 240");
+		Transform camera = GameObject.Find("Main Camera").transform;
+		Assert.Equal(-0.005f * camera.position.x, GameObject.Find("Sky").renderer.sharedMaterial.mainTextureOffset.x, 3);
+		Assert.True(GameObject.Find("Clouds").renderer.sharedMaterial.mainTextureOffset.x > 0.1f);
+		float water = GameObject.Find("Water").renderer.sharedMaterial.mainTextureOffset.x;
+		Assert.True(water > 0);
+		Assert.Equal(0, water % 0.0625f, 3);
+		Transform diamond = Pieces().levelPieces.Where(p => p.activeSelf).SelectMany(p => p.transform.FindChild("Pickups").Cast<Transform>()).First(t => t.name == "Diamond(Clone)");
+		float angle = diamond.eulerAngles.z;
+		Game.Do("frames 30");
+		Assert.Equal(45, (diamond.eulerAngles.z - angle + 360) % 360, 0);
+		Assert.NotEqual(new Vector3(0, 3, -30).ToString(), CameraLook.camOffset.ToString());
+		Transform backdrop = GameObject.Find("Backdrop").transform;
+		Assert.InRange(backdrop.position.x - player.transform.position.x, 0f, 8f);
+	}
 }
