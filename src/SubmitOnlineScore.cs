@@ -47,8 +47,8 @@ public class SubmitOnlineScore : MonoBehaviour {
 		// Without a connection nothing is submitted and canCheckScore stays set, so the player can
 		// try again.
 		if(Application.internetReachability == NetworkReachability.NotReachable){
-			rankText.Commit();
 			rankText.text = result + "No Internet \n Connection";
+			rankText.Commit();
 		}else{
 			
 			if(canCheckScore){		

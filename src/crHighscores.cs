@@ -93,4 +93,15 @@ public class crHighscores : MonoBehaviour
 		}
 	}	
 	
+	public void OnGUI()
+	{
+        if(scriptEnabled)
+           GUI.Window(guiID, windowRect, Leaderboard, "High Scores");
+	}
+	
+	public void Leaderboard(int windowID)
+	{
+		scrollPosition = crLeaderboard.Table(windowRect, scrollPosition, names, scores);
+	}
+	
 }

@@ -94,6 +94,12 @@ public class crLeaderboard : MonoBehaviour
 	
 	public void Leaderboard(int windowID)
 	{
+		scrollPosition = Table(windowRect, scrollPosition, names, scores);
+	}
+
+	// The names and scores in two columns of a scroll view; crHighscores' window draws the same.
+	public static Vector2 Table(Rect windowRect, Vector2 scrollPosition, List<string> names, List<string> scores)
+	{
 		string columnNames = null;
 		string columnScore = null;
 		
@@ -112,5 +118,6 @@ public class crLeaderboard : MonoBehaviour
 		GUI.Label(new Rect(windowRect.width*0.5f, 0, windowRect.width*0.45f, height), columnScore);
 		
 		GUI.EndScrollView();
+		return scrollPosition;
 	}
 }
