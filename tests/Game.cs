@@ -10,6 +10,7 @@ public static class Game
 {
 	public static void Start(string scene)
 	{
+		File.Delete(PlayerPrefs.path);
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "test-" + Guid.NewGuid() + ".prefs");
 		UnityEngine.Random.generator = new System.Random(1);
 		Input.Up();
