@@ -39,7 +39,7 @@ public static class Program
 					Engine.Step();
 				break;
 			case "type":
-				Input.Type(words.Length > 1 ? words[1] : "");
+				Input.Type(words.Length > 1 ? words[1].Replace("\\b", "\b") : "");
 				break;
 			case "":
 				break;

@@ -135,11 +135,11 @@ public class RunTests
 		Assert.True(Game.Shown("DistanceText: " + distance + " Mts."));
 		Assert.True(Game.Shown("CoinsText: x 7"));
 		Assert.True(Game.Shown("PointsText: " + (int)(7 + distance) + " Points"));
-		Game.Do("type Robin Hood Jr.", "frames 2");
-		Assert.Equal("XmasPhoenixR", RecordScreen.recordName);
+		Game.Do("type \\b\\b\\b\\b\\b\\b\\b\\b\\b\\b\\bRobin Hood Jr.", "frames 2");
+		Assert.Equal("Robin Hood J", RecordScreen.recordName);
 		Game.Do("down 600 80", "frames 3", "up", "frames 3", "down 600 80", "frames 3", "up", "frames 3");
 		Assert.Equal(1, Game.Count("Scene ScoreScreen"));
-		Assert.Equal("XmasPhoenixR", PlayerPrefs.GetString("0-name", null));
+		Assert.Equal("Robin Hood J", PlayerPrefs.GetString("0-name", null));
 		Assert.Equal(-distance, PlayerPrefs.GetFloat("0-distance", 0), 1);
 	}
 

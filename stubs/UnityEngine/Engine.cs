@@ -319,7 +319,7 @@ namespace UnityEngine
 			for (Type t = source.GetType(); t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || !(f.IsPublic || t.Assembly == typeof(Object).Assembly))
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || t.Assembly == typeof(Object).Assembly))
 						continue;
 					object value = f.GetValue(source);
 					System.Array array = value as System.Array;

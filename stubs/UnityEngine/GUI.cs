@@ -1,6 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI: the controls place themselves in GUI coordinates
-// (top left), buttons take the pointer, fields take what the host types, and what they show is
-// printed when it changes from the last frame.
+// (top left), buttons take the pointer, fields take what the host types (\b deletes), and what
+// they show is printed when it changes from the last frame.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -74,7 +74,8 @@ namespace UnityEngine
 			}
 			if ((name != null && name == focusName || key == focusKey) && Input.typed.Length > 0)
 			{
-				text += Input.typed;
+				foreach (char c in Input.typed)
+					text = c != '\b' ? text + c : text.Substring(0, System.Math.Max(0, text.Length - 1));
 				if (maxLength >= 0 && text.Length > maxLength)
 					text = text.Substring(0, maxLength);
 			}
