@@ -139,11 +139,12 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = All().ToList();
+			Dictionary<Collider, CharacterController> body = all.ToDictionary(c => c, Body);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Collider a in all.Where(c => Body(c) != null))
+			foreach (Collider a in all.Where(c => body[c] != null))
 				foreach (Collider b in all)
 				{
-					if (Body(b) == Body(a) || (Body(b) != null && b.GetHashCode() < a.GetHashCode()))
+					if (body[b] == body[a] || (body[b] != null && b.GetHashCode() < a.GetHashCode()))
 						continue;
 					if ((a.isTrigger || b.isTrigger) && !(a is CharacterController || b is CharacterController))
 						continue;
