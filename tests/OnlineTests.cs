@@ -15,7 +15,7 @@ public class OnlineTests
 	static void RecordScreen()
 	{
 		Game.Run();
-		Game.Do("frames 60");
+		Game.Do("frames 30");
 		PlayerMovement.TouchEnemy();
 		Game.Do("frames 2");
 		Game.Tap(160, 80);
@@ -61,7 +61,7 @@ public class OnlineTests
 		SubmitOnlineScore.SetLeague("4");
 		FacebookAndroid.logout();
 		TwitterAndroid.logout();
-		Game.Do("frames 70");
+		Game.Do("frames 35");
 		string message = "I just Scored " + global::RecordScreen.totalScore + " points and got " + global::RecordScreen.coins + " coins in phoenix Run Xmas Game for Android, get yours now!";
 		Game.Tap(590, 330);
 		Assert.True(Game.Shown("Facebook: logged in, asking publish_stream, email, user_birthday"));
@@ -70,14 +70,14 @@ public class OnlineTests
 		Assert.True(Game.Shown("Facebook post: " + message + " [Phoenix Run http://scores.example/top-scores http://scores.example/badge2.png]"));
 		Game.Tap(750, 330);
 		Assert.True(Game.Shown("Twitter: logged in"));
-		Game.Do("frames 60");
+		Game.Do("frames 30");
 		Assert.True(Game.Shown("Facebook: sprite 0"));
 		Assert.True(Game.Shown("Twitter: sprite 2"));
 		Game.Tap(750, 330);
 		Assert.True(Game.Shown("Twitter post: " + message));
 		Engine.screen.Clear();
 		Game.Tap(670, 250);
-		Game.Do("frames 60");
+		Game.Do("frames 30");
 		Assert.True(Game.Shown("Facebook: sprite 7"));
 		Assert.True(Game.Shown("Twitter: sprite 6"));
 	}
@@ -88,14 +88,15 @@ public class OnlineTests
 		using (Server())
 		{
 			Game.Start("Demo");
-			Game.Tap(160, 408);
-			Game.Do("type  Ann", "frames 1");
+			Game.Do("down 160 408", "up", "type  Ann", "frames 2", "down 160 208", "up", "type \\b\\b\\b\\b\\b\\b\\b\\bLee", "frames 2");
+			Assert.Equal("Player 1 Ann", Game.Find<HighScoreDemoObject>("HighScores").PlayerName);
+			Assert.Equal("Lee", Game.Find<LoaderBoardDemoObject>("Leaderboard").PlayerName);
 			Game.Tap(70, 333);
 			Game.Tap(70, 133);
-			Game.Do("frames 200");
+			Game.Do("frames 100");
 			Game.Tap(160, 333);
 			Assert.True(Game.Shown("GUI Window: High Scores"));
-			Assert.Contains(Engine.screen, l => l.StartsWith("GUI Label: Player 1 Ann | Player 1") || l.StartsWith("GUI Label: Player 1 | Player 1 Ann"));
+			Assert.Contains(Engine.screen, l => l.StartsWith("GUI Label: Player 1 Ann | Lee") || l.StartsWith("GUI Label: Lee | Player 1 Ann"));
 			Engine.screen.Clear();
 			Game.Tap(35, 455);
 			Assert.True(Game.Shown("GUI Box: High Scores demo"));

@@ -32,7 +32,9 @@ namespace UnityEngine
 			foreach (string line in shown.Where(s => !before.Contains(s)))
 				Engine.Print(line);
 			before = shown;
-			Input.typed = "";
+			// In a frame where the pointer went down, the tap moves the focus and the text waits.
+			if (!Input.wentDown)
+				Input.typed = "";
 			if (Input.wentUp)
 				pressed = null;
 		}
@@ -72,7 +74,7 @@ namespace UnityEngine
 				focusKey = key;
 				focusName = null;
 			}
-			if ((name != null && name == focusName || key == focusKey) && Input.typed.Length > 0)
+			if ((name != null && name == focusName || key == focusKey) && Input.typed.Length > 0 && !Input.wentDown)
 			{
 				foreach (char c in Input.typed)
 					text = c != '\b' ? text + c : text.Substring(0, System.Math.Max(0, text.Length - 1));
