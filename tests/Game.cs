@@ -27,7 +27,7 @@ public static class Game
 			Program.Run(command);
 	}
 
-	public static void Tap(float x, float y) { Do("down " + x + " " + y, "frames 10", "up", "frames 2"); }
+	public static void Tap(float x, float y) { Do("down " + x + " " + y, "frames 5", "up", "frames 2"); }
 
 	// GameScene up to the start of the run; without the level's pieces and enemies unless asked.
 	public static PlayerMovement Run(bool level = false)
@@ -41,7 +41,7 @@ public static class Game
 		Find<EnemyManager>("EnemyManager").enabled = level;
 		GameObject.Find("SpawnFirstPiece").SetActive(level);
 		Tap(400, 300);
-		Do("frames 250");
+		Do("frames 125");
 		Tap(400, 300);
 		return Find<PlayerMovement>("Player");
 	}

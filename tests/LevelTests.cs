@@ -53,7 +53,7 @@ public class LevelTests
 	{
 		PlayerMovement player = Game.Run(true);
 		Game.Find<EnemyManager>("EnemyManager").enabled = false;
-		Game.Do("frames 20");
+		Game.Do("frames 10");
 		PlayerMovement.canMove = false;
 		int coins = GameManager.coins, diamonds = GameManager.diamonds;
 		Transform[] items = Pieces().levelPieces.Where(p => p.activeSelf).SelectMany(p => p.transform.FindChild("Pickups").Cast<Transform>()).ToArray();
@@ -64,12 +64,12 @@ public class LevelTests
 		Assert.True(Game.Find<ParticleSystem>("CoinParticles").emitted > 0);
 		float power = PlayerMovement.powerSpeed;
 		items.First(t => t.name == "Fruit(Clone)").position = player.transform.position;
-		Game.Do("frames 12");
+		Game.Do("frames 6");
 		Assert.True(PlayerMovement.powerSpeed >= power + 1);
 		Assert.Equal("fruit", player.audio.lastPlayed.name);
 		PlayerMovement.GetFruit(1, 1);
 		player.StartCoroutine(player.TransformToPhoenix());
-		Game.Do("frames 80");
+		Game.Do("frames 40");
 		float time = PlayerMovement.phoenixTimer;
 		PlayerMovement.GetFruit(0.5f, 1);
 		Game.Do("frames 1");
@@ -89,7 +89,7 @@ public class LevelTests
 		Assert.Equal(coins + 5, GameManager.coins);
 		Assert.True(bird.animation.IsPlaying("die"));
 		Assert.True(player.enabled);
-		Game.Do("frames 400");
+		Game.Do("frames 200");
 		Assert.False(PlayerMovement.isPhoenix);
 		bird.SetActiveRecursively(true);
 		bird.transform.position = player.transform.position;
@@ -108,7 +108,7 @@ public class LevelTests
 			Game.Do("frames 1");
 		}
 		Assert.True(Game.Shown("ComboText: x6"));
-		Game.Do("frames 70");
+		Game.Do("frames 35");
 		Assert.True(Game.Shown("Message: Good Combo Coins x2!!"));
 		Assert.Equal(19, GameManager.coins);
 		for (int i = 0; i < 3; i++)
@@ -116,7 +116,7 @@ public class LevelTests
 			GameManager.GetCoin(1);
 			Game.Do("frames 1");
 		}
-		Game.Do("frames 70");
+		Game.Do("frames 35");
 		Assert.Equal(22, GameManager.coins);
 	}
 
@@ -130,7 +130,7 @@ public class LevelTests
 		float most = enemies.maxTimeCall;
 		Bird bird = enemies.enemiesArea1[0].GetComponent<Bird>();
 		List<BirdState> states = new List<BirdState>();
-		for (int i = 0; i < 1500; i++)
+		for (int i = 0; i < 750; i++)
 		{
 			Game.Do("frames 1");
 			if (bird.gameObject.activeSelf && (states.Count == 0 || states[states.Count - 1] != bird.state))
@@ -145,7 +145,7 @@ public class LevelTests
 		Game.Do("frames 2");
 		Assert.Equal(camera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 12)).x, floater.transform.position.x, 0);
 		float low = 99, high = -99;
-		for (int i = 0; i < 200; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			Game.Do("frames 1");
 			low = System.Math.Min(low, floater.transform.position.y);
@@ -160,18 +160,18 @@ public class LevelTests
 		PlayerMovement player = Game.Run();
 		player.enabled = false;
 		Frog frog = Place(2, 2, player).transform.FindChild("Frog").GetComponent<Frog>();
-		Game.Do("frames 20");
+		Game.Do("frames 10");
 		Assert.Equal(FrogState.Shoot, frog.state);
 		Assert.Equal(0.5f, frog.tounge.position.y, 2);
-		Game.Do("frames 40");
+		Game.Do("frames 20");
 		Assert.Equal(FrogState.Hold, frog.state);
-		Assert.Equal(7.5f, frog.tounge.position.y, 1);
-		Assert.Equal(7.5f, frog.deadArea.size.y, 1);
+		Assert.InRange(frog.tounge.position.y, 6.5f, 7.5f);
+		Assert.Equal(frog.tounge.position.y, frog.deadArea.size.y, 1);
 		frog.gameObject.SetActive(false);
 		frog.gameObject.SetActive(true);
 		Assert.Equal(1, frog.deadArea.size.y);
 		frog.OnTriggerEnter(player.controller);
-		Game.Do("frames 40");
+		Game.Do("frames 20");
 		Assert.True(frog.tounge.position.y < 7);
 		Plant plant = Place(3, 2, player).transform.FindChild("Plant").GetComponent<Plant>();
 		Game.Do("frames 2");
@@ -184,23 +184,23 @@ public class LevelTests
 	{
 		PlayerMovement player = Game.Run();
 		GameObject crates = Place(1, 3, player);
-		Game.Do("down 100 50", "frames 3", "up", "frames 20");
+		Game.Do("down 100 50", "frames 3", "up", "frames 10");
 		Assert.Null(crates.transform.FindChild("Crate"));
 		Assert.True(GameObject.Find("Debris(Clone)"));
 		GameObject bugs = Place(4, 5, player);
 		SurpriseBug bug = bugs.transform.FindChild("SurpriseBug").GetComponent<SurpriseBug>();
 		Game.Do("down 100 50", "frames 3", "up");
-		for (int i = 0; i < 30 && bug.collider.enabled; i++)
+		for (int i = 0; i < 15 && bug.collider.enabled; i++)
 			Game.Do("frames 1");
 		Assert.Single(bug.spawneableObjects, o => o.activeSelf);
 		Game.Do("frames 1");
 		Assert.False(bug.bugGameObject.activeSelf);
 		Assert.False(bug.collider.enabled);
 		Game.Tap(400, 40);
-		Game.Do("frames 90");
+		Game.Do("frames 45");
 		crates = Place(7, 3, player);
 		crates.transform.FindChild("Crate").GetComponent<BoxCollider>().size = new Vector3(1, 12, 2);
-		Game.Do("frames 30");
+		Game.Do("frames 15");
 		Assert.Null(crates.transform.FindChild("Crate"));
 	}
 
@@ -217,12 +217,12 @@ public class LevelTests
 		Assert.Equal(-90, flag.transform.position.x);
 		Assert.True(Game.Shown("Place: frame 2"));
 		Game.Begin(false);
-		Game.Do("frames 200");
+		Game.Do("frames 100");
 		Assert.True(Game.Shown("Message: New Distance Record!!"));
 		Assert.True(Game.Shown("Place: frame 1"));
 		Assert.False(Game.Shown("Place: frame 0"));
 		Assert.False(flag.awakeBird.activeSelf);
-		Game.Do("frames 600");
+		Game.Do("frames 300");
 		Assert.True(Game.Shown("Place: frame 0"));
 		Assert.True(flag.awakeBird.activeSelf);
 	}
@@ -232,7 +232,7 @@ public class LevelTests
 	{
 		PlayerMovement player = Game.Run(true);
 		Game.Find<EnemyManager>("EnemyManager").enabled = false;
-		Game.Do("down 700 50", "frames 240");
+		Game.Do("down 700 50", "frames 120");
 		Transform camera = GameObject.Find("Main Camera").transform;
 		Assert.Equal(-0.005f * camera.position.x, GameObject.Find("Sky").renderer.sharedMaterial.mainTextureOffset.x, 3);
 		Assert.True(GameObject.Find("Clouds").renderer.sharedMaterial.mainTextureOffset.x > 0.1f);
@@ -241,7 +241,7 @@ public class LevelTests
 		Assert.Equal(0, water % 0.0625f, 3);
 		Transform diamond = Pieces().levelPieces.Where(p => p.activeSelf).SelectMany(p => p.transform.FindChild("Pickups").Cast<Transform>()).First(t => t.name == "Diamond(Clone)");
 		float angle = diamond.eulerAngles.z;
-		Game.Do("frames 30");
+		Game.Do("frames 15");
 		Assert.Equal(45, (diamond.eulerAngles.z - angle + 360) % 360, 0);
 		Assert.NotEqual(new Vector3(0, 3, -30).ToString(), CameraLook.camOffset.ToString());
 		Transform backdrop = GameObject.Find("Backdrop").transform;

@@ -27,10 +27,10 @@ public class RunTests
 		MessageGUI.ShowText("first", 0);
 		Game.Do("frames 2");
 		MessageGUI.ShowText("second", 0);
-		Game.Do("frames 60");
+		Game.Do("frames 30");
 		Assert.True(Game.Shown("Message: first"));
 		Assert.False(Game.Shown("Message: second"));
-		Game.Do("frames 40");
+		Game.Do("frames 20");
 		Assert.True(Game.Shown("Message: second"));
 	}
 
@@ -39,9 +39,9 @@ public class RunTests
 	{
 		Game.Start("TitleScreen");
 		GameObject prompt = Game.Find<TitleScreen>("TitleScreen").tapToBeginObject;
-		Game.Do("frames 31");
+		Game.Do("frames 16");
 		Assert.False(prompt.activeSelf);
-		Game.Do("frames 30");
+		Game.Do("frames 15");
 		Assert.True(prompt.activeSelf);
 		Game.Tap(700, 450);
 		Assert.True(GameObject.Find("Menu").animation.isPlaying);
@@ -50,7 +50,7 @@ public class RunTests
 		Game.Start("TitleScreen");
 		Game.Tap(400, 90);
 		Assert.True(Game.Shown("Open https://play.google.com/store/apps/developer?id=Sample+Studio"));
-		Game.Do("down 400 250", "frames 2", "up", "down 400 250", "frames 10", "up", "frames 10");
+		Game.Do("down 400 250", "frames 2", "up", "down 400 250", "frames 5", "up", "frames 5");
 		Assert.Equal(1, Game.Count("Scene GameScene"));
 	}
 
@@ -60,10 +60,10 @@ public class RunTests
 		Game.Start("GameScene");
 		Game.Tap(400, 300);
 		Assert.True(GameObject.Find("IntroCheck").animation.IsPlaying("open"));
-		Game.Do("frames 60");
+		Game.Do("frames 30");
 		Assert.True(GameObject.Find("Main Camera").animation.IsPlaying("cameraIntro"));
 		Assert.False(GameManager.canBegin);
-		Game.Do("frames 200");
+		Game.Do("frames 100");
 		Assert.True(GameManager.canBegin);
 		Assert.True(Game.Shown("Tutorial: Hold the right button to fly, tap the left one to dash"));
 		Assert.False(Game.Find<PlayerMovement>("Player").enabled);
@@ -79,11 +79,11 @@ public class RunTests
 		Transform camera = GameObject.Find("Main Camera").transform;
 		Game.Do("frames 2");
 		float speed = PlayerMovement.playerSpeed;
-		Game.Do("down 700 50", "frames 90");
+		Game.Do("down 700 50", "frames 45");
 		Assert.InRange(player.transform.position.y, player.maxHeight - 0.3f, player.maxHeight + player.maxFlyForce);
-		Game.Do("up", "frames 90");
+		Game.Do("up", "frames 45");
 		Assert.True(player.transform.position.y >= player.minHeight && player.transform.position.y < 1);
-		Game.Do("frames 300");
+		Game.Do("frames 150");
 		Assert.True(PlayerMovement.playerSpeed < speed);
 		Assert.InRange(camera.position.x - player.transform.position.x, -1f, 5f);
 		Assert.True(Game.Shown("Message: 50 metters!"));
@@ -92,30 +92,30 @@ public class RunTests
 	[Fact]
 	public void PowerFillsOnTheGroundDashSpendsItAndFullPowerMakesThePhoenix()
 	{
-		PlayerMovement player = Game.Run();
-		float power = PlayerMovement.powerSpeed;
-		// Grounded every other frame and checked every sixth, power builds in some phases only:
-		// a hop of another length shifts the phase.
-		for (int hop = 1; hop < 8 && PlayerMovement.powerSpeed <= power; hop++)
-			Game.Do("down 700 50", "frames " + hop, "up", "frames 60");
-		Assert.True(PlayerMovement.powerSpeed > power);
+		PlayerMovement player = null;
+		for (int late = 0; late < 2; late++)
+		{
+			Game.Start("GameScene");
+			Game.Do("frames " + late);
+			player = Game.Begin(false);
+			float start = PlayerMovement.powerSpeed;
+			Game.Do("frames 60");
+			Assert.True(PlayerMovement.powerSpeed > start);
+		}
 		Assert.Equal(PlayerMovement.powerSpeed, SpeedBar.barValue);
-		power = PlayerMovement.powerSpeed;
+		float power = PlayerMovement.powerSpeed;
 		Game.Do("down 100 50", "frames 3");
 		Assert.True(PlayerMovement.isDashing);
 		Assert.InRange(PlayerMovement.powerSpeed, power - player.dashCost, power - player.dashCost + 0.15f);
-		Game.Do("up");
-		for (int hop = 1; hop < 30 && PlayerMovement.powerSpeed < player.maxExtraSpeed; hop++)
-			Game.Do("down 700 50", "frames " + hop % 8, "up", "frames 60");
-		Game.Do("frames 10");
+		Game.Do("up", "frames 200");
 		Assert.True(Game.Shown("Message: Phoenix is Ready!!!"));
 		Game.Do("down 100 50", "frames 3");
 		Assert.Equal(0.2f, Time.timeScale);
-		Game.Do("up", "frames 120");
+		Game.Do("up", "frames 60");
 		Assert.True(PlayerMovement.isPhoenix);
 		Assert.True(GameObject.Find("Phoenix"));
 		Assert.Equal(-0.5f, Game.Find<SpeedBar>("SpeedBar").barMesh.mainTextureOffset.y);
-		Game.Do("frames 400");
+		Game.Do("frames 200");
 		Assert.False(PlayerMovement.isPhoenix);
 		Assert.True(GameObject.Find("Bird"));
 		Game.Tap(400, 40);
@@ -126,7 +126,7 @@ public class RunTests
 	public void GameOverShowsTheRecordScreenAndSavingOpensTheTable()
 	{
 		PlayerMovement player = Game.Run();
-		Game.Do("frames 120");
+		Game.Do("frames 60");
 		PlayerMovement.TouchEnemy();
 		GameManager.coins = 7;
 		Game.Do("frames 2");

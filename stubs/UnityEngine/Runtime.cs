@@ -14,9 +14,11 @@ namespace UnityEngine
 		public static float time, deltaTime, smoothDeltaTime;
 		public static float timeScale = 1;
 
+		// A frame lasts 1/30 s, as on a phone. GameManager asks for 60, but at exactly 1/60 s
+		// the 0.1 s checks fall every 6th frame and always meet the same phase of the ground.
 		internal static void Advance()
 		{
-			deltaTime = smoothDeltaTime = timeScale / 60f;
+			deltaTime = smoothDeltaTime = timeScale / 30f;
 			time += deltaTime;
 		}
 	}
