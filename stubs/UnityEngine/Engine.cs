@@ -183,11 +183,14 @@ namespace UnityEngine
 			return frame > r.frame;
 		}
 
-		// Enabled scripts of active objects.
-		static List<MonoBehaviour> Live()
+		// The components of a type on active objects.
+		internal static List<T> Components<T>()
 		{
-			return objects.Where(o => o.live).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+			return objects.Where(o => o.live).SelectMany(o => o.components).OfType<T>().ToList();
 		}
+
+		// Enabled scripts of active objects.
+		static List<MonoBehaviour> Live() { return Components<MonoBehaviour>().Where(b => b.enabled).ToList(); }
 
 		static void Send(List<MonoBehaviour> scripts, string name)
 		{
@@ -228,10 +231,9 @@ namespace UnityEngine
 					routines.Remove(r);
 				else if (routines.Contains(r) && Ready(r) && !Resume(r))
 					routines.Remove(r);
-			foreach (GameObject go in objects.Where(o => o.live).ToList())
-				foreach (Animation a in go.components.OfType<Animation>())
-					if (a.enabled)
-						a.Advance(Time.deltaTime);
+			foreach (Animation a in Components<Animation>())
+				if (a.enabled)
+					a.Advance(Time.deltaTime);
 			Send(live, "LateUpdate");
 			Camera.Visibility();
 			GUI.Frame(Live());

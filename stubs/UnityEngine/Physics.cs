@@ -112,10 +112,7 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		internal static IEnumerable<Collider> All()
-		{
-			return Engine.objects.Where(o => o.live).SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled).ToList();
-		}
+		internal static List<Collider> All() { return Engine.Components<Collider>().Where(c => c.enabled).ToList(); }
 
 		internal static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
@@ -138,7 +135,7 @@ namespace UnityEngine
 		// controller itself, a solid collider also the colliders it carries.
 		internal static void Step()
 		{
-			List<Collider> all = All().ToList();
+			List<Collider> all = All();
 			Dictionary<Collider, CharacterController> body = all.ToDictionary(c => c, Body);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in all.Where(c => body[c] != null))

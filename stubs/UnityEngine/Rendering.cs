@@ -61,7 +61,7 @@ namespace UnityEngine
 
 		internal static void Visibility()
 		{
-			List<Camera> cameras = Engine.objects.Where(o => o.live).SelectMany(o => o.components).OfType<Camera>().Where(c => c.enabled).ToList();
+			List<Camera> cameras = Engine.Components<Camera>().Where(c => c.enabled).ToList();
 			foreach (GameObject go in Engine.objects.ToList())
 				foreach (Renderer r in go.components.OfType<Renderer>().ToList())
 				{
