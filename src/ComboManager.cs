@@ -47,6 +47,11 @@ public class ComboManager : MonoBehaviour
 			// then the display resets.
 			if (Time.time - this.comboStartTime >= this.comboLifeTime)
 			{
+				// currentCombo has moved on to the next tier unless the last one was reached.
+				if (this.currentComboCoins < this.combos[this.currentCombo].coinsForCombo)
+				{
+					this.currentCombo--;
+				}
 				if (this.currentCombo > 1)
 				{
 					GameManager.GetCoin(this.currentComboCoins * this.combos[this.currentCombo].comboMultilpy);

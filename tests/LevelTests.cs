@@ -109,15 +109,16 @@ public class LevelTests
 		}
 		Assert.True(Game.Shown("ComboText: x6"));
 		Game.Do("frames 35");
-		Assert.True(Game.Shown("Message: Good Combo Coins x2!!"));
-		Assert.Equal(19, GameManager.coins);
-		for (int i = 0; i < 3; i++)
+		Assert.DoesNotContain(Engine.screen, l => l.EndsWith("Combo Coins x2!!"));
+		Assert.Equal(7, GameManager.coins);
+		for (int i = 0; i < 11; i++)
 		{
 			GameManager.GetCoin(1);
 			Game.Do("frames 1");
 		}
 		Game.Do("frames 35");
-		Assert.Equal(22, GameManager.coins);
+		Assert.True(Game.Shown("Message: Good Combo Coins x2!!"));
+		Assert.Equal(38, GameManager.coins);
 	}
 
 	[Fact]
