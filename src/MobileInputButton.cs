@@ -18,8 +18,8 @@ public class MobileInputButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Advances one step per frame: Up to Down to Hold while pressed, Hold to Released on lift,
-	/// then Released to Up or straight to Down.
+	/// Advances one step per frame: Up to Down to Hold while pressed, Down or Hold to Released on
+	/// lift, then Released to Up or straight to Down.
 	/// </summary>
 	public virtual void Update()
 	{
@@ -36,6 +36,10 @@ public class MobileInputButton : MonoBehaviour
 			if (this.pressed)
 			{
 				this.buttonState = MobileButonState.Hold;
+			}
+			else
+			{
+				this.buttonState = MobileButonState.Released;
 			}
 		}
 		else if (mobileButonState == MobileButonState.Hold)

@@ -104,10 +104,11 @@ public class RunTests
 		}
 		Assert.Equal(PlayerMovement.powerSpeed, SpeedBar.barValue);
 		float power = PlayerMovement.powerSpeed;
-		Game.Do("down 100 50", "frames 3");
+		Game.Do("down 100 50", "frames 1", "up", "frames 3");
 		Assert.True(PlayerMovement.isDashing);
+		Assert.Equal(MobileButonState.Up, MobileInputManager.buttonState[0]);
 		Assert.InRange(PlayerMovement.powerSpeed, power - player.dashCost, power - player.dashCost + 0.15f);
-		Game.Do("up", "frames 200");
+		Game.Do("frames 200");
 		Assert.True(Game.Shown("Message: Phoenix is Ready!!!"));
 		Game.Do("down 100 50", "frames 3");
 		Assert.Equal(0.2f, Time.timeScale);
