@@ -124,7 +124,8 @@ public static partial class Scenes
 		Engine.Prefab(items[3]);
 		Box(Obj("Destroyer", move.phoenixGameObject.transform, 0, 0.5f, 1), 0.6f, 0.6f, false).gameObject.AddComponent<Destroyer>();
 
-		GameObject[] pool = new GameObject[4];
+		EnemyManager enemies = Add<EnemyManager>("EnemyManager", null);
+		GameObject[] pool = enemies.enemiesArea1 = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject enemy = pool[i] = Obj(i < 2 ? "BirdEnemy" : "FloatingEnemy", null, 0, -100, 0);
@@ -148,8 +149,6 @@ public static partial class Scenes
 			floating.speed = 3;
 			floating.enemyMesh = enemy.GetComponent<MeshRenderer>();
 		}
-		EnemyManager enemies = Add<EnemyManager>("EnemyManager", null);
-		enemies.enemiesArea1 = pool;
 		enemies.maxTimeCall = 6;
 		enemies.minTimeCall = 2;
 		enemies.maxTimeDecay = 0.25f;

@@ -20,10 +20,10 @@ public class EnemyManager : MonoBehaviour
 
     private float spawnIn;
 
-    public virtual void Awake()
+    public virtual void Start()
     {
         // The pool starts empty; enemies join it from EnemyManagerObject.OnDisable, which fires
-        // when Awake disables them.
+        // when Start disables them, after every enemy's Awake has run.
         EnemiesArea = new Array();
         foreach (var enemy in enemiesArea1)
         {

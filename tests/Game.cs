@@ -38,9 +38,9 @@ public static class Game
 
 	public static PlayerMovement Begin(bool level)
 	{
-		Find<EnemyManager>("EnemyManager").enabled = level;
 		GameObject.Find("SpawnFirstPiece").SetActive(level);
 		Tap(400, 300);
+		Find<EnemyManager>("EnemyManager").enabled = level;
 		Do("frames 125");
 		Tap(400, 300);
 		return Find<PlayerMovement>("Player");
