@@ -33,7 +33,7 @@ public static partial class Scenes
 		move.minHeight = 0;
 		move.dashForce = 10;
 		move.dashDecayRate = 10;
-		move.phoenixTime = 1;
+		move.phoenixTime = 3;
 		move.dashCost = 1;
 		move.flyForce = 3;
 		move.flyAcceleration = 1;
@@ -132,7 +132,7 @@ public static partial class Scenes
 		manager.gameCamera = cam.transform;
 		manager.playerTransform = player.transform;
 		manager.player = move;
-		manager.phoenixTime = 1;
+		manager.phoenixTime = 3;
 		manager.recordManager = move.recordManager = records;
 		move.manager = manager;
 		manager.recordScreen = RecordScreen(gui, records);

@@ -340,7 +340,7 @@ public class PlayerMovement : MonoBehaviour {
 	/// phoenixTime.
 	/// </summary>
 	public virtual void PhoenixCheck ()  {
-		phoenixTimer -= Time.smoothDeltaTime;
+		phoenixTimer -= 0.1f;
 	
 		if(phoenixTimer < 0){
 			TransformToBird();

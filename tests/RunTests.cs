@@ -116,7 +116,9 @@ public class RunTests
 		Assert.True(PlayerMovement.isPhoenix);
 		Assert.True(GameObject.Find("Phoenix"));
 		Assert.Equal(-0.5f, Game.Find<SpeedBar>("SpeedBar").barMesh.mainTextureOffset.y);
-		Game.Do("frames 200");
+		Game.Do("frames 50");
+		Assert.True(PlayerMovement.isPhoenix);
+		Game.Do("frames 30");
 		Assert.False(PlayerMovement.isPhoenix);
 		Assert.True(GameObject.Find("Bird"));
 		Game.Tap(400, 40);
