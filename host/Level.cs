@@ -163,7 +163,7 @@ public static partial class Scenes
 			pieces.levelPieces[i].SetActive(false);
 		}
 		pieces.rewardPiece = Piece("RewardPiece", items, 5);
-		pieces.rewardPiece.transform.position = new Vector3(500, 0, 0);
+		pieces.rewardPiece.SetActive(false);
 		pieces.rewardPiece.GetComponent<PieceManager>().isLevelPiece = false;
 		Box(Obj("SpawnFirstPiece", null, -2, 5, 0), 1, 12, true).gameObject.AddComponent<SpawnFirstPiece>().manager = pieces;
 

@@ -83,6 +83,7 @@ public class LevelPieceManager : MonoBehaviour
             lastPiece = rewardPiece;
             lastPiece.transform.position = nextPieceEndPoint.position;
             lastPiece.SetActive(true);
+            nextPieceEndPoint = lastPiece.transform.FindChild("endPoint");
             GameManager.diamonds = 0;
         }
     }

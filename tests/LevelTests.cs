@@ -41,6 +41,7 @@ public class LevelTests
 		Assert.All(placed.Take(2), p => Assert.Contains(p.name, new[] { "Piece0", "Piece1", "Piece2", "Piece3" }));
 		Assert.True(Game.Shown("max dificulty is now 5"));
 		Assert.Equal(pieces.rewardPiece, placed[6]);
+		Assert.Equal(at[6] - 24, at[7]);
 		Assert.Equal(0, GameManager.diamonds);
 		Assert.Contains(Engine.screen, l => l.StartsWith("Piece"));
 		string[] items = placed[1].transform.FindChild("Pickups").Cast<Transform>().Select(t => t.name).ToArray();
