@@ -101,16 +101,16 @@ public class LevelPieceManager : MonoBehaviour
 
     public virtual IEnumerator SlowAwake(GameObject objectRoot, bool active)
     {
-        float startTime = Time.time;
+        float startTime = Time.realtimeSinceStartup;
         foreach (Transform child in objectRoot.transform)
         {
             child.gameObject.SetActiveRecursively(active);
             // Yields once more than 1 ms has passed, spreading the activation of many children
             // over several frames.
-            if (Time.time > (startTime + 0.001f))
+            if (Time.realtimeSinceStartup > (startTime + 0.001f))
             {
                 yield return null;
-                startTime = Time.time;
+                startTime = Time.realtimeSinceStartup;
             }
         }
     }

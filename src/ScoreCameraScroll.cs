@@ -33,15 +33,17 @@ public class ScoreCameraScroll : MonoBehaviour
 			if (!this.firstClick)
 			{
 				this.screenStartPosition = Input.mousePosition;
+				this.screenCurrentPosition = Input.mousePosition;
+				this.offset = Vector3.zero;
 				this.startPosition = this.transform.position;
 				this.firstClick = true;
 			}
 			else
 			{
 				this.screenCurrentPosition = Input.mousePosition;
-				// The drag is divided by 150 pixels per world unit, so a 300-pixel drag moves 2
-				// units; movementScale is not read here.
-				this.offset.y = (this.screenStartPosition.y - this.screenCurrentPosition.y) / 150f;
+				// The drag is divided by movementScale pixels per world unit, so with 150 a 300-pixel
+				// drag moves 2 units.
+				this.offset.y = (this.screenStartPosition.y - this.screenCurrentPosition.y) / this.movementScale;
 				float newY = this.startPosition.y + this.offset.y;
 				Vector3 position = this.transform.position;
 				position.y = newY;

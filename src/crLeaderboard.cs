@@ -111,8 +111,11 @@ public class crLeaderboard : MonoBehaviour
 			columnNames += names[i]+"\n";
 			columnScore += scores[i]+"\n";
 		}
-		columnNames = columnNames.Remove(columnNames.Length-1);
-		columnScore = columnScore.Remove(columnScore.Length-1);
+		if (scores.Count > 0)
+		{
+			columnNames = columnNames.Remove(columnNames.Length-1);
+			columnScore = columnScore.Remove(columnScore.Length-1);
+		}
 		
 		GUI.Label(new Rect(0, 0, windowRect.width*0.45f, height), columnNames);
 		GUI.Label(new Rect(windowRect.width*0.5f, 0, windowRect.width*0.45f, height), columnScore);

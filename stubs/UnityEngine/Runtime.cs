@@ -13,6 +13,8 @@ namespace UnityEngine
 	{
 		public static float time, deltaTime, smoothDeltaTime;
 		public static float timeScale = 1;
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
 		// A frame lasts 1/30 s, as on a phone. GameManager asks for 60, but at exactly 1/60 s
 		// the 0.1 s checks fall every 6th frame and always meet the same phase of the ground.
