@@ -1,6 +1,5 @@
 using UnityScript.Lang;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -38,7 +37,7 @@ public class EnemyManager : MonoBehaviour
         if (timer < spawnIn)
             return;
         spawnIn = RandomTime();
-        print(RuntimeServices.op_Addition("spawning Enemy, next enemy will be spawn in ", (object)spawnIn));
+        print("spawning Enemy, next enemy will be spawn in " + spawnIn);
         timer = 0;
         SpawnEnemy();
         // maxTimeCall decays by maxTimeDecay until it is no longer above minTimeCall, and may
@@ -64,11 +63,7 @@ public class EnemyManager : MonoBehaviour
         // If every enemy is already active, this spawn is skipped and the timer still restarts.
         if (EnemiesArea.length <= 0)
             return;
-        GameObject enemyObj = null;
-        object shifted = EnemiesArea.Shift();
-        if (!(shifted is GameObject))
-            shifted = RuntimeServices.Coerce(shifted, typeof(GameObject));
-        enemyObj = (GameObject)shifted;
+        GameObject enemyObj = (GameObject)EnemiesArea.Shift();
         enemyObj.SetActiveRecursively(true);
     }
 

@@ -1,6 +1,5 @@
 using UnityScript.Lang;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

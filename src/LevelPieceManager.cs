@@ -2,7 +2,6 @@ using UnityScript.Lang;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -49,7 +48,7 @@ public class LevelPieceManager : MonoBehaviour
             if (currentDificulty < pieceArray.length)
             {
                 currentDificulty += 1;
-                Debug.Log(RuntimeServices.op_Addition("max dificulty is now ", currentDificulty));
+                Debug.Log("max dificulty is now " + currentDificulty);
             }
         }
         // Three diamonds swap the next piece for the reward piece and reset the diamond count.
@@ -65,10 +64,7 @@ public class LevelPieceManager : MonoBehaviour
                     randomPiece = UnityEngine.Random.Range(0, pieceArray.length);
                 if ((currentDificulty <= pieceArray.length))
                     randomPiece = UnityEngine.Random.Range(0, currentDificulty);
-                object piece = pieceArray[randomPiece];
-                if (!(piece is GameObject))
-                    piece = RuntimeServices.Coerce(piece, typeof(GameObject));
-                this.lastPiece = (GameObject)piece;
+                this.lastPiece = (GameObject)pieceArray[randomPiece];
                 // A chosen piece leaves the pool until it is handed back, so the same piece is
                 // never placed twice at once.
                 pieceArray.RemoveAt(randomPiece);

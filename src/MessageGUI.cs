@@ -1,6 +1,5 @@
 using UnityScript.Lang;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -49,16 +48,12 @@ public class MessageGUI : MonoBehaviour
             }
             if (hasQueueMessages)
             {
-                Message queueToShow = null;
-                object queued = messageHistory.Shift();
-                if (!(queued is Message))
-                    queued = RuntimeServices.Coerce(queued, typeof(Message));
-                queueToShow = (Message)queued;
+                Message queueToShow = (Message)messageHistory.Shift();
                 // The flag drops once the queue is empty, so Shift is never called on an empty
                 // queue.
                 if (messageHistory.length <= 0)
                     hasQueueMessages = false;
-                Debug.Log(RuntimeServices.op_Addition(messageHistory.length, " messages in queue"));
+                Debug.Log(messageHistory.length + " messages in queue");
                 // This just sets playText, so the queued message plays on the next frame.
                 ShowText(queueToShow.queueText, queueToShow.queueFrame);
             }

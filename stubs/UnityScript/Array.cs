@@ -1,5 +1,4 @@
-// Stand-in for UnityScript's runtime: its untyped Array, and the Boo helpers that compiled
-// UnityScript calls for + and for casts.
+// Stand-in for UnityScript's runtime: its untyped Array.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,18 +48,5 @@ namespace UnityScript.Lang
 		public IEnumerator GetEnumerator() { return items.ToList().GetEnumerator(); }
 
 		public override string ToString() { return string.Join(",", items); }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static object op_Addition(object left, object right) { return Convert.ToString(left) + Convert.ToString(right); }
-
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
-		}
 	}
 }
