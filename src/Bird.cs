@@ -25,9 +25,9 @@ public class Bird : MonoBehaviour
 
     public virtual void Start()
     {
-        gameCamera = (Camera)GameObject.FindWithTag("MainCamera").GetComponent((Type)typeof(Camera));
+        gameCamera = (Camera)GameObject.FindWithTag("MainCamera").GetComponent(typeof(Camera));
         state = BirdState.Searching;
-        thisTransform = (Transform)GetComponent((Type)typeof(Transform));
+        thisTransform = (Transform)GetComponent(typeof(Transform));
         StartCoroutine(Spawn());
     }
 

@@ -21,7 +21,7 @@ public class CameraLook : MonoBehaviour
 
 	public virtual void SearchPlayer()
 	{
-		if ((bool)GameObject.FindGameObjectWithTag("Player"))
+		if (GameObject.FindGameObjectWithTag("Player"))
 		{
 			this.LookAt = (Transform)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Transform));
 		}

@@ -11,7 +11,7 @@ public class Desctructible : MonoBehaviour
 	/// </summary>
 	public virtual void DestroyObject()
 	{
-		if ((bool)this.spawnObject)
+		if (this.spawnObject)
 		{
 			UnityEngine.Object.Instantiate(this.spawnObject, this.transform.position, this.transform.rotation);
 		}

@@ -15,7 +15,7 @@ public class DiamondHelpers : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		this.transform.Rotate((float)0, (float)0, this.rotateSpeed * Time.smoothDeltaTime);
+		this.transform.Rotate(0, 0, this.rotateSpeed * Time.smoothDeltaTime);
 	}
 
 	public virtual void Main()

@@ -23,8 +23,8 @@ public class FloatingEnemy : MonoBehaviour
 
     public virtual void Start()
     {
-        gameCamera = (Camera)GameObject.FindWithTag("MainCamera").GetComponent((Type)typeof(Camera));
-        thisTransform = (Transform)GetComponent((Type)typeof(Transform));
+        gameCamera = (Camera)GameObject.FindWithTag("MainCamera").GetComponent(typeof(Camera));
+        thisTransform = (Transform)GetComponent(typeof(Transform));
         originalHeight = thisTransform.position.y;
         Spawn();
     }

@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour
     {
         Application.targetFrameRate = 60;
         coins = 0;
-        thisAudio = (AudioSource)GetComponent((Type)typeof(AudioSource));
+        thisAudio = (AudioSource)GetComponent(typeof(AudioSource));
         startTime = Time.time;
         canBegin = false;
         recordManager.LoadRecords();
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
     {
         if ((Input.GetAxis("Fire1") != 0) && canBegin)
         {
-            ((PlayerMovement)playerTransform.GetComponent((Type)typeof(PlayerMovement))).enabled = true;
+            ((PlayerMovement)playerTransform.GetComponent(typeof(PlayerMovement))).enabled = true;
             print("beginGame");
             CancelInvoke("StartGame");
         }

@@ -10,7 +10,7 @@ public class GoToSceneClick : MonoBehaviour
 	public virtual void OnMouseTouch()
 	{
 		// The loading indicator is optional and is shown before the blocking scene load.
-		if ((bool)this.loadText)
+		if (this.loadText)
 		{
 			this.loadText.SetActive(true);
 		}

@@ -22,7 +22,7 @@ public class PlayerRecord : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		if ((bool)this.placeSprite)
+		if (this.placeSprite)
 		{
 			this.CheckPlace();
 			this.InvokeRepeating("CheckPlace", 0.0f, 0.1f);

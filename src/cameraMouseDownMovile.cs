@@ -25,7 +25,7 @@ public class cameraMouseDownMovile : MonoBehaviour
 		{
 			if (!this.tapOnRelease)
 			{
-				this.ray = this.camera.ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+				this.ray = this.camera.ScreenPointToRay(Input.GetTouch(0).position);
 				if (Physics.Raycast(this.ray, out this.hit))
 				{
 					this.hit.transform.gameObject.SendMessage("OnMouseTouch");
@@ -33,7 +33,7 @@ public class cameraMouseDownMovile : MonoBehaviour
 			}
 			else
 			{
-				this.savedPosition = (Vector3)Input.GetTouch(0).position;
+				this.savedPosition = Input.GetTouch(0).position;
 				this.queuedTouch = true;
 			}
 		}
