@@ -30,17 +30,15 @@ public class BgPlane : MonoBehaviour
 			// Scrolls by how far the camera moved since last frame: moving 10 units shifts the
 			// offset by -0.05.
 			this.currentDisplacement = this.targetCam.position.x - this.lastPosition;
-			float newX = this.bgMaterial.mainTextureOffset.x + this.currentDisplacement * -0.005f;
 			Vector2 mainTextureOffset = this.bgMaterial.mainTextureOffset;
-			mainTextureOffset.x = newX;
+			mainTextureOffset.x += this.currentDisplacement * -0.005f;
 			this.bgMaterial.mainTextureOffset = mainTextureOffset;
 			// Only an upward wrap exists; rightward travel makes the offset negative, so it keeps
 			// falling without wrapping.
 			if (this.bgMaterial.mainTextureOffset.x >= 1.0f)
 			{
-				float wrappedX = this.bgMaterial.mainTextureOffset.x - 1.0f;
 				Vector2 mainTextureOffset2 = this.bgMaterial.mainTextureOffset;
-				mainTextureOffset2.x = wrappedX;
+				mainTextureOffset2.x -= 1.0f;
 				this.bgMaterial.mainTextureOffset = mainTextureOffset2;
 			}
 			// lastPosition starts at 0, so the first frame counts the camera's whole x position as

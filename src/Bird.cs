@@ -33,8 +33,7 @@ public class Bird : MonoBehaviour
 
     public virtual void Update()
     {
-        BirdState birdState = state;
-        switch (birdState)
+        switch (state)
         {
             case BirdState.Searching:
                 {
@@ -89,10 +88,9 @@ public class Bird : MonoBehaviour
         // Waits one frame, so Start has already set gameCamera and thisTransform before the first
         // spawn after enabling.
         yield return null;
-        var randomPos = 0;
         // The integer Range excludes 2, so the bird spawns at the bottom (0) or the top (1) screen
         // edge.
-        randomPos = UnityEngine.Random.Range(0, 2);
+        int randomPos = UnityEngine.Random.Range(0, 2);
         Vector3 spawnPoint = new Vector3(Screen.width - Screen.width * 0.1f, (Screen.height * randomPos), GameManager.playerDistance - 3);
         Vector3 spawnPos = gameCamera.ScreenToWorldPoint(spawnPoint);
         thisTransform.position = spawnPos;

@@ -13,7 +13,7 @@ public class ComboData
 	/// </summary>
 	public virtual bool ComboIsReached(int coins)
 	{
-		return ((coins < this.coinsForCombo) ? 0 : 1) != 0;
+		return coins >= this.coinsForCombo;
 	}
 }
 

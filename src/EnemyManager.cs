@@ -49,10 +49,7 @@ public class EnemyManager : MonoBehaviour
 
     public virtual float RandomTime()
     {
-        float newTime;
-        newTime = default(float);
-        newTime = UnityEngine.Random.Range(minTimeCall, maxTimeCall);
-        return newTime;
+        return UnityEngine.Random.Range(minTimeCall, maxTimeCall);
     }
 
     public virtual void ReturnToArray(GameObject enemy) =>

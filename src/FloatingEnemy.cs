@@ -33,9 +33,8 @@ public class FloatingEnemy : MonoBehaviour
     {
         height = Mathf.Sin(Time.time * frequency);
         // With lenght 2 the Y offset swings between -2 and +2 around originalHeight.
-        float newY = originalHeight + height * lenght;
         Vector3 position = thisTransform.position;
-        position.y = newY;
+        position.y = originalHeight + height * lenght;
         thisTransform.position = position;
         position = thisTransform.position;
         position.x += speed * Time.smoothDeltaTime;

@@ -48,8 +48,7 @@ public class Frog : MonoBehaviour
 
     public virtual void Update()
     {
-        FrogState frogState = state;
-        switch (frogState)
+        switch (state)
         {
             case FrogState.Idle:
                 {

@@ -142,8 +142,7 @@ public class GameManager : MonoBehaviour
         recordScreen.SetActive(true);
         guiScreen.SetActive(false);
         mobileButtons.SetActive(false);
-        CameraFollower cam = null;
-        cam = (CameraFollower)GameObject.Find("Main Camera").GetComponent("CameraFollower");
+        CameraFollower cam = (CameraFollower)GameObject.Find("Main Camera").GetComponent("CameraFollower");
         cam.initialDistance = 6;
         cam.offset = new Vector3(-0.4f, 0.3f, 3);
     }

@@ -56,8 +56,7 @@ public class LevelPieceManager : MonoBehaviour
         {
             if (pieceArray.length > 0)
             {
-                int randomPiece;
-                randomPiece = default(int);
+                int randomPiece = 0;
                 // If the cap is larger than the current pool, every piece in the pool can be
                 // chosen.
                 if ((currentDificulty > pieceArray.length))

@@ -23,15 +23,14 @@ public class MobileInputButton : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		MobileButonState mobileButonState = this.buttonState;
-		if (mobileButonState == MobileButonState.Up)
+		if (this.buttonState == MobileButonState.Up)
 		{
 			if (this.pressed)
 			{
 				this.buttonState = MobileButonState.Down;
 			}
 		}
-		else if (mobileButonState == MobileButonState.Down)
+		else if (this.buttonState == MobileButonState.Down)
 		{
 			if (this.pressed)
 			{
@@ -42,14 +41,14 @@ public class MobileInputButton : MonoBehaviour
 				this.buttonState = MobileButonState.Released;
 			}
 		}
-		else if (mobileButonState == MobileButonState.Hold)
+		else if (this.buttonState == MobileButonState.Hold)
 		{
 			if (!this.pressed)
 			{
 				this.buttonState = MobileButonState.Released;
 			}
 		}
-		else if (mobileButonState == MobileButonState.Released)
+		else if (this.buttonState == MobileButonState.Released)
 		{
 			if (this.pressed)
 			{

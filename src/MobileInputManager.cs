@@ -19,10 +19,8 @@ public class MobileInputManager : MonoBehaviour
 	public virtual void Update()
 	{
 		int index = 0;
-		MobileInputButton[] buttons = this.mobileButtons;
-		for (int i = 0; i < buttons.Length; i++)
+		foreach (MobileInputButton button in this.mobileButtons)
 		{
-			MobileInputButton button = buttons[i];
 			// Copies each button's state into the shared static array so other scripts can read it
 			// by index.
 			buttonState[index] = button.buttonState;

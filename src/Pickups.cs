@@ -27,8 +27,7 @@ public class Pickups : MonoBehaviour
     /// </summary>
     public IEnumerator OnTriggerEnter(Collider col)
     {
-        PickUpType pickUpType = typeOfPickup;
-        switch (pickUpType)
+        switch (typeOfPickup)
         {
             case PickUpType.Coin:
                 {

@@ -33,8 +33,7 @@ public class Plant : MonoBehaviour
 
     public virtual void Update()
     {
-        PlantStats plantStats = state;
-        switch (plantStats)
+        switch (state)
         {
             case PlantStats.Idle:
                 {

@@ -282,8 +282,7 @@ public class PlayerMovement : MonoBehaviour {
 			manager.GameOver();
 			canMove = false;
 			controller.enabled = false;
-			PlayerMovement movementScript = null;
-			movementScript = (PlayerMovement)gameObject.GetComponent("PlayerMovement");
+			PlayerMovement movementScript = (PlayerMovement)gameObject.GetComponent("PlayerMovement");
 			movementScript.enabled = false;
 		}
 		

@@ -44,9 +44,8 @@ public class ScoreCameraScroll : MonoBehaviour
 				// The drag is divided by movementScale pixels per world unit, so with 150 a 300-pixel
 				// drag moves 2 units.
 				this.offset.y = (this.screenStartPosition.y - this.screenCurrentPosition.y) / this.movementScale;
-				float newY = this.startPosition.y + this.offset.y;
 				Vector3 position = this.transform.position;
-				position.y = newY;
+				position.y = this.startPosition.y + this.offset.y;
 				this.transform.position = position;
 			}
 			// Drags beyond 0.2 units cancel the tap, so a scroll is not sent as a click.
@@ -67,7 +66,7 @@ public class ScoreCameraScroll : MonoBehaviour
 			// to what it hits.
 			if (this.sendClick)
 			{
-				RaycastHit raycastHit = default(RaycastHit);
+				RaycastHit raycastHit;
 				Ray ray = Camera.main.ScreenPointToRay(this.screenCurrentPosition);
 				if (Physics.Raycast(ray, out raycastHit))
 				{
@@ -79,16 +78,14 @@ public class ScoreCameraScroll : MonoBehaviour
 		// Limits scrolling to between 0.7 and about -7.7.
 		if (this.transform.position.y >= 0.7f)
 		{
-			float topY = 0.7f;
 			Vector3 position2 = this.transform.position;
-			position2.y = topY;
+			position2.y = 0.7f;
 			this.transform.position = position2;
 		}
 		if (this.transform.position.y <= -7.6f)
 		{
-			float bottomY = -7.7f;
 			Vector3 position3 = this.transform.position;
-			position3.y = bottomY;
+			position3.y = -7.7f;
 			this.transform.position = position3;
 		}
 	}

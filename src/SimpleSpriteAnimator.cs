@@ -26,17 +26,15 @@ public class SimpleSpriteAnimator : MonoBehaviour
 
 	public virtual void UpdateSharedMaterial()
 	{
-		float newX = this.materialToAnimate.mainTextureOffset.x + this.uvSize;
 		Vector2 mainTextureOffset = this.materialToAnimate.mainTextureOffset;
-		mainTextureOffset.x = newX;
+		mainTextureOffset.x += this.uvSize;
 		this.materialToAnimate.mainTextureOffset = mainTextureOffset;
 		// Wraps only once the offset passes 1, so 1.0 itself stays; with steps of 0.0625 the
 		// seventeenth step gives 1.0625, which wraps back to 0.0625.
 		if (this.materialToAnimate.mainTextureOffset.x > 1.0f)
 		{
-			float wrappedX = this.materialToAnimate.mainTextureOffset.x - 1.0f;
 			Vector2 mainTextureOffset2 = this.materialToAnimate.mainTextureOffset;
-			mainTextureOffset2.x = wrappedX;
+			mainTextureOffset2.x -= 1.0f;
 			this.materialToAnimate.mainTextureOffset = mainTextureOffset2;
 		}
 	}

@@ -29,11 +29,9 @@ public class SurpriseBug : MonoBehaviour
         Initialize();
 
     public virtual IEnumerator DestroyObject() {
-        int randomItem;
-        randomItem = default(int);
         // The integer Range excludes the upper bound, so every index is valid; an empty array
         // would make the index 0 fail.
-        randomItem = UnityEngine.Random.Range(0, spawneableObjects.Length);
+        int randomItem = UnityEngine.Random.Range(0, spawneableObjects.Length);
         SpawnObject(randomItem);
         hitParticles.Emit(10);
         // Waits one frame so the particles and the explode animation start before the bug is

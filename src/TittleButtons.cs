@@ -15,8 +15,7 @@ public class TittleButtons : MonoBehaviour
 
 	public virtual void OnMouseTouch()
 	{
-		ButtonType buttonType = this.type;
-		if (buttonType == ButtonType.Play)
+		if (this.type == ButtonType.Play)
 		{
 			// canClick allows only one load to start.
 			if (this.canClick)
@@ -25,11 +24,11 @@ public class TittleButtons : MonoBehaviour
 				this.canClick = false;
 			}
 		}
-		else if (buttonType == ButtonType.Score)
+		else if (this.type == ButtonType.Score)
 		{
 			Application.LoadLevel("ScoreScreen");
 		}
-		else if (buttonType == ButtonType.Store)
+		else if (this.type == ButtonType.Store)
 		{
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
 		}
