@@ -17,9 +17,9 @@ public class BGTextureScroll : MonoBehaviour
 		Vector2 mainTextureOffset = this.thisMaterial.mainTextureOffset;
 		mainTextureOffset.x = 0f;
 		this.thisMaterial.mainTextureOffset = mainTextureOffset;
-		Vector2 mainTextureOffset2 = this.thisMaterial.mainTextureOffset;
-		mainTextureOffset2.y = 0f;
-		this.thisMaterial.mainTextureOffset = mainTextureOffset2;
+		Vector2 textureOffset = this.thisMaterial.mainTextureOffset;
+		textureOffset.y = 0f;
+		this.thisMaterial.mainTextureOffset = textureOffset;
 	}
 
 	public virtual void Update()

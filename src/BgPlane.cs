@@ -37,9 +37,9 @@ public class BgPlane : MonoBehaviour
 			// falling without wrapping.
 			if (this.bgMaterial.mainTextureOffset.x >= 1.0f)
 			{
-				Vector2 mainTextureOffset2 = this.bgMaterial.mainTextureOffset;
-				mainTextureOffset2.x -= 1.0f;
-				this.bgMaterial.mainTextureOffset = mainTextureOffset2;
+				Vector2 wrappedOffset = this.bgMaterial.mainTextureOffset;
+				wrappedOffset.x -= 1.0f;
+				this.bgMaterial.mainTextureOffset = wrappedOffset;
 			}
 			// lastPosition starts at 0, so the first frame counts the camera's whole x position as
 			// movement.

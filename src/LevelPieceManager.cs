@@ -89,7 +89,7 @@ public class LevelPieceManager : MonoBehaviour
             pieceArray.Unshift(piece);
         // Sorted by name, so the difficulty cap picks from the lowest-named pieces; the order of
         // names sets the difficulty.
-        pieceArray.Sort((i1, i2) => CompareByName((GameObject)i1, (GameObject)i2));
+        pieceArray.Sort((x, y) => CompareByName((GameObject)x, (GameObject)y));
         piece.SetActive(false);
         Debug.Log(pieceArray);
     }
@@ -110,9 +110,9 @@ public class LevelPieceManager : MonoBehaviour
         }
     }
 
-    private static int CompareByName(GameObject i1, GameObject i2)
+    private static int CompareByName(GameObject x, GameObject y)
     {
-        return i1.name.CompareTo(i2.name);
+        return x.name.CompareTo(y.name);
     }
 
     public virtual void Main()

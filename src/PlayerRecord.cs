@@ -76,10 +76,10 @@ public class PlayerRecord : MonoBehaviour
 		highScores.Add(playerData);
 		highScores.Sort((x, y) => (int)this.CompareScore((PlayerData)x, (PlayerData)y));
 		int savedCount = 0;
-		foreach (PlayerData playerData2 in highScores)
+		foreach (PlayerData record in highScores)
 		{
-			playerData2.Print();
-			playerData2.SaveData(savedCount);
+			record.Print();
+			record.SaveData(savedCount);
 			savedCount++;
 		}
 		// Every entry gets written, but the saved count is capped at 19, so loading never reads

@@ -78,15 +78,15 @@ public class ScoreCameraScroll : MonoBehaviour
 		// Limits scrolling to between 0.7 and about -7.7.
 		if (this.transform.position.y >= 0.7f)
 		{
-			Vector3 position2 = this.transform.position;
-			position2.y = 0.7f;
-			this.transform.position = position2;
+			Vector3 topPosition = this.transform.position;
+			topPosition.y = 0.7f;
+			this.transform.position = topPosition;
 		}
 		if (this.transform.position.y <= -7.6f)
 		{
-			Vector3 position3 = this.transform.position;
-			position3.y = -7.7f;
-			this.transform.position = position3;
+			Vector3 bottomPosition = this.transform.position;
+			bottomPosition.y = -7.7f;
+			this.transform.position = bottomPosition;
 		}
 	}
 

@@ -33,9 +33,9 @@ public class SimpleSpriteAnimator : MonoBehaviour
 		// seventeenth step gives 1.0625, which wraps back to 0.0625.
 		if (this.materialToAnimate.mainTextureOffset.x > 1.0f)
 		{
-			Vector2 mainTextureOffset2 = this.materialToAnimate.mainTextureOffset;
-			mainTextureOffset2.x -= 1.0f;
-			this.materialToAnimate.mainTextureOffset = mainTextureOffset2;
+			Vector2 wrappedOffset = this.materialToAnimate.mainTextureOffset;
+			wrappedOffset.x -= 1.0f;
+			this.materialToAnimate.mainTextureOffset = wrappedOffset;
 		}
 	}
 

@@ -132,8 +132,8 @@ public class SubmitOnlineScore : MonoBehaviour {
 		
 	}
 	
-	public static void SetLeague (string league)  {
-		result = league;
+	public static void SetLeague (string rank)  {
+		result = rank;
 		changeTexture = true;
 	}
 	
