@@ -16,8 +16,8 @@ public class TitleScreen : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		// A value of -1 keeps the screen from dimming during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 30;
 		// Toggles the tap prompt every 0.5 s, giving a one-second blink.
 		this.InvokeRepeating("BlinkObject", 0.0f, 0.5f);
