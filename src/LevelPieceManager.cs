@@ -52,16 +52,16 @@ public class LevelPieceManager : MonoBehaviour
             }
         }
         // Three diamonds swap the next piece for the reward piece and reset the diamond count.
-        if ((GameManager.diamonds < 3))
+        if (GameManager.diamonds < 3)
         {
             if (pieceArray.length > 0)
             {
                 int randomPiece = 0;
                 // If the cap is larger than the current pool, every piece in the pool can be
                 // chosen.
-                if ((currentDificulty > pieceArray.length))
+                if (currentDificulty > pieceArray.length)
                     randomPiece = UnityEngine.Random.Range(0, pieceArray.length);
-                if ((currentDificulty <= pieceArray.length))
+                if (currentDificulty <= pieceArray.length)
                     randomPiece = UnityEngine.Random.Range(0, currentDificulty);
                 this.lastPiece = (GameObject)pieceArray[randomPiece];
                 // A chosen piece leaves the pool until it is handed back, so the same piece is
